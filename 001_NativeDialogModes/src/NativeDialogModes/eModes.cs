@@ -1,0 +1,12 @@
+namespace NativeDialogModes
+{
+	/// <summary>
+	/// Declaration order sets the values: WEBVIEW_DIALOG_MODE is 0, FAST_APP_SWITCH_SHARE_DIALOG is
+	/// 1.
+	/// </summary>
+	public enum eModes
+	{
+		WEBVIEW_DIALOG_MODE,
+		FAST_APP_SWITCH_SHARE_DIALOG
+	}
+}
