@@ -13,6 +13,10 @@ public class CarControleScript : MonoBehaviour
 	public Vector3 centerOfMass;
 	
 	public WheelCollider dataWheel;
+	public WheelCollider wheelFL;
+	public WheelCollider wheelFR;
+	public WheelCollider wheelRL;
+	public WheelCollider wheelRR;
 	
 	public float lowestSteerAtSpeed = 50f;
 	public float lowSpeedSteerAngel = 10f;
@@ -214,6 +218,7 @@ public class CarControleScript : MonoBehaviour
 	/// </summary>
 	void FixedUpdate () 
 	{
+		Drive();
 		HandBrake();
 		
 		//Impose penalty when driving off the road
@@ -299,6 +304,35 @@ public class CarControleScript : MonoBehaviour
 	{
 	}
 	
+	/// <summary>
+	/// Runs before HandBrake, so braked still holds what CheckTimeDifference set in the last GUI
+	/// pass. A right-half touch accelerates, a left-half one reverses while not braked.
+	/// </summary>
+	void Drive () 
+	{
+		float torque = 0;
+		float brake = decellarationSpeed;
+		if (braked) 
+			brake = maxBrakeTorque;
+		else if (Input.touches.Length > 0) 
+		{
+			brake = 0;
+			if (Input.touches[0].position.x >= Screen.width/2) 
+			{
+				if (currentSpeed < topSpeed)
+					torque = maxTorque;
+			} 
+			else if (currentSpeed > -maxReverseSpeed)
+				torque = -maxTorque;
+		}
+		wheelRL.motorTorque = torque;
+		wheelRR.motorTorque = torque;
+		wheelRL.brakeTorque = brake;
+		wheelRR.brakeTorque = brake;
+		wheelFL.steerAngle = maxSteer * Input.acceleration.x;
+		wheelFR.steerAngle = maxSteer * Input.acceleration.x;
+	}
+
 	//Handbrake Section
 	void HandBrake () 
 	{

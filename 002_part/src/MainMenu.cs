@@ -223,6 +223,8 @@ public class MainMenu : MonoBehaviour {
 			}
 			// Re-read every GUI pass so coins spent in the shop appear without a restart.
 			totalCoins = PlayerPrefs.GetInt ("TotalCoins");
+			GUI.DrawTexture(new Rect(Screen.width * 0.785f, Screen.height * 0.05f, coinsLength, coinsLength), coinsTexture);
+			GUI.Label(new Rect(Screen.width * 0.785f + coinsLength * 1.25f, Screen.height * 0.05f, coinsLength, coinsLength), totalCoins.ToString(), labelStyle);
 		}
 		
 	}
