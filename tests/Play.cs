@@ -13,10 +13,11 @@ public static class Play
 		Scenes.Register();
 	}
 
-	public static void Begin(string scene, Action setup = null)
+	public static void Begin(string scene, Action setup = null, Action loaded = null)
 	{
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
+		Time.time = 0;
 		Input.touches = new Touch[0];
 		Input.acceleration = new Vector3();
 		FB.IsLoggedIn = false;
@@ -27,6 +28,8 @@ public static class Play
 			setup();
 		Engine.Load(scene);
 		Engine.Said.Clear();
+		if (loaded != null)
+			loaded();
 		Engine.Frame();
 	}
 
@@ -38,9 +41,11 @@ public static class Play
 			PlayerPrefs.SetInt("InstructionDisplayed", 1);
 			if (setup != null)
 				setup();
+		}, () =>
+		{
+			foreach (var rival in Engine.Objects.Where(o => o.name == "Auto AI"))
+				rival.SetActive(false);
 		});
-		foreach (var rival in Engine.Objects.Where(o => o.name == "Auto AI"))
-			rival.SetActive(false);
 	}
 
 	public static CarControleScript Player
