@@ -56,7 +56,7 @@ public static class Program
 	{
 		var lines = GUI.drawn.Select(d => d.kind == "button"
 			? string.Format(CultureInfo.InvariantCulture, "button {0} \"{1}\" at {2:0} {3:0}", d.style, d.text, d.rect.x + d.rect.width / 2, d.rect.y + d.rect.height / 2)
-			: d.kind + " " + (d.texture ?? d.style) + (d.text == null ? "" : " \"" + d.text.Replace("\n", " / ") + "\"")).ToList();
+			: string.Join(" ", new[] { d.kind, d.texture ?? d.style, d.text == null ? null : "\"" + d.text.Replace("\n", " / ") + "\"" }.Where(x => x != null))).ToList();
 		foreach (var o in Engine.Objects.Where(o => o.activeInHierarchy))
 		{
 			var text = (GUIText)o.GetComponent(typeof(GUIText));
