@@ -39,11 +39,6 @@ namespace UnityEngine
 		{
 			Engine.doomed.Add(obj);
 		}
-
-		public override string ToString()
-		{
-			return name;
-		}
 	}
 
 	public class GameObject : Object
@@ -83,7 +78,7 @@ namespace UnityEngine
 			get { return self && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+		public bool active { get { return activeInHierarchy; } }
 
 		/// <summary>Calls the named method, private ones included, on every script of this object.</summary>
 		public void SendMessage(string methodName, object value = null)

@@ -9,7 +9,6 @@ namespace Facebook
 {
 	public enum HttpMethod
 	{
-		GET,
 		POST
 	}
 }
