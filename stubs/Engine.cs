@@ -21,6 +21,7 @@ namespace UnityEngine
 		internal static List<Object> doomed = new List<Object>();
 		internal static string pendingLevel;
 		static List<Routine> routines = new List<Routine>();
+		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static double fixedTime;
 		static int frames;
 
@@ -116,7 +117,9 @@ namespace UnityEngine
 		/// <summary>Calls a method by name, private ones included, with the value where it takes one.</summary>
 		public static void Call(Component target, string method, object value = null)
 		{
-			var m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(x => x.Name == method);
+			MethodInfo m;
+			if (!methods.TryGetValue((target.GetType(), method), out m))
+				methods[(target.GetType(), method)] = m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(x => x.Name == method);
 			if (m != null)
 				m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { value }, null);
 		}
