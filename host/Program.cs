@@ -35,7 +35,10 @@ public static class Program
 				case "key":
 					KeyCode key;
 					if (!Enum.TryParse(w[1], out key))
+					{
 						Console.WriteLine("no such key: " + w[1]);
+						break;
+					}
 					Input.keys.Add(key);
 					Engine.Frame();
 					Input.keys.Clear();
