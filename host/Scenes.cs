@@ -124,7 +124,7 @@ public static class Scenes
 		car.wheelFR = w[1];
 		car.wheelRL = car.dataWheel = w[2];
 		car.wheelRR = w[3];
-		car.gearRatio = new[] { 20, 40, 60, 80, 100, 120, 140, 160, 180, 200 };
+		car.gearRatio = new[] { 20, 40, 60, 80, 100, 120, 140, 160 };
 		car.topBar = top;
 		car.pathGroup = path.transform;
 		car.facebookObject = stats.facebookObject;

@@ -72,5 +72,6 @@ public class DrivingTests
 		};
 		Assert.InRange(topSpeedAt(3), 134, 137);
 		Assert.InRange(topSpeedAt(10), 178, 182);
+		Assert.InRange(Play.Player.audio.pitch, 2.9f, 3.1f);
 	}
 }

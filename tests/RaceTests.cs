@@ -137,6 +137,9 @@ public class RaceTests
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Engine.Find("PauseMenu").activeInHierarchy);
 		Play.Escape();
+		Engine.Said.Clear();
+		Play.Escape();
+		Assert.Empty(Engine.Said);
 		Play.Click("restartButtonStyle");
 		Assert.True(Play.Said("Scene: Level 1"));
 		Assert.Equal(1, Time.timeScale);

@@ -26,7 +26,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void BoostBuysOnlyWhenTheCoinsAreMoreThanThePrice()
+	public void BoostBuysOnlyWhenTheCoinsCoverThePrice()
 	{
 		OpenShop(5000, 3, 2, 1);
 		Play.Click(Play.Buttons("buttonStyle")[0]);

@@ -385,9 +385,9 @@ public class CarControleScript : MonoBehaviour
 		
 		//Calculation the player gear 
 		int gearNum = 0;
-		// The gear is the index of the first ratio above the current speed, so gearRatio must be
-		// in ascending order.
-		for (; gearNum < gearRatio.Length; gearNum++) 
+		// The gear is the index of the first ratio above the current speed, or the top gear above
+		// the last ratio, so gearRatio must be in ascending order.
+		for (; gearNum < gearRatio.Length - 1; gearNum++) 
 		{
 			if (gearRatio[gearNum] > currentSpeed) break; 
 		}
@@ -601,6 +601,7 @@ public class CarControleScript : MonoBehaviour
 			transform.position = new Vector3(lastCheckpointContactPosition.x, lastCheckpointContactPosition.y+0.5f, lastCheckpointContactPosition.z);
 			transform.rotation = lastCheckpointContactRotation;
 			braked=false;
+			lastCheckpointContactTime = Time.time;
 			StartCoroutine(FlickerObject());
 		}
 	}

@@ -107,7 +107,7 @@ public class Shop : MonoBehaviour {
 		{
 			GUI.Label (new Rect(Screen.width*2.25f/4 ,Screen.height * 1f/4 ,buttonWidth, buttonWidth/2),(speed * 1000).ToString(),labelStyle);
 			if (GUI.Button (new Rect(Screen.width * 2.65f/4 ,Screen.height * 1f/4 ,buttonWidth, buttonWidth/2), "BOOST",buttonStyle)
-			    && speed < 10 && totalCoins > (speed * 1000)) 
+			    && speed < 10 && totalCoins >= (speed * 1000)) 
 			{
 				audio.Play ();
 				// The coin total is saved right after the deduction so the spend persists even if
@@ -133,7 +133,7 @@ public class Shop : MonoBehaviour {
 		{
 			GUI.Label (new Rect(Screen.width*2.25f/4 ,Screen.height * 1.7f/4 ,buttonWidth, buttonWidth/2),(acceleration * 900).ToString(),labelStyle);
 			if (GUI.Button (new Rect(Screen.width * 2.65f/4 ,Screen.height * 1.7f/4 ,buttonWidth, buttonWidth/2), "BOOST",buttonStyle)
-			    && acceleration < 10 && totalCoins > (acceleration * 900)) 
+			    && acceleration < 10 && totalCoins >= (acceleration * 900)) 
 			{		
 				audio.Play ();
 				totalCoins -= (acceleration * 900);
@@ -157,7 +157,7 @@ public class Shop : MonoBehaviour {
 		{
 			GUI.Label (new Rect(Screen.width*2.25f/4 ,Screen.height * 2.4f/4 ,buttonWidth, buttonWidth/2),(handling * 750).ToString(),labelStyle);
 			if (GUI.Button (new Rect(Screen.width * 2.65f/4 ,Screen.height * 2.4f/4 ,buttonWidth, buttonWidth/2), "BOOST",buttonStyle)
-			    && handling < 10 && totalCoins > (handling * 750)) 
+			    && handling < 10 && totalCoins >= (handling * 750)) 
 			{	
 				audio.Play ();
 				totalCoins -= (handling * 750);

@@ -69,8 +69,9 @@ public class TopBar : MonoBehaviour{
 	// Update is called once per frame
 	public virtual void Update () 
 	{
-		// Ignored once race stats are shown, so the finish screen can't be paused.
-		if(Input.GetKey(KeyCode.Escape) && !isStatsDisplayed)
+		// Ignored while paused, so a held key pauses once, and once race stats are shown, so the
+		// finish screen can't be paused.
+		if(Input.GetKey(KeyCode.Escape) && !isStatsDisplayed && !isPaused)
 		{
 			Time.timeScale = 0;
 			isPaused = true;
