@@ -87,9 +87,9 @@ public class CarControleScript : MonoBehaviour
 	
 	string[] arrWarningMsgs;
 
-	string arrResetMsg;
+	string resetMsg;
 
-	string arrWarningMsg;
+	string warningMsg;
 	
 	public GameObject facebookObject;
 	
@@ -150,8 +150,8 @@ public class CarControleScript : MonoBehaviour
 
 		if (PlayerPrefs.HasKey ("InstructionDisplayed")) 
 		{
-			int istructionDisplayed = PlayerPrefs.GetInt ("InstructionDisplayed");
-			if(1 != istructionDisplayed)
+			int instructionDisplayed = PlayerPrefs.GetInt ("InstructionDisplayed");
+			if(1 != instructionDisplayed)
 			{
 				isSetToDisplayInstructions = true;
 				PlayerPrefs.SetInt ("InstructionDisplayed", 1);
@@ -424,12 +424,12 @@ public class CarControleScript : MonoBehaviour
 		if(isResettingPosition)
 		{
 			GUI.Box (new Rect(0,Screen.height*0.14f,Screen.width,Screen.height/12),string.Empty);
-			GUI.Label (new Rect(0,Screen.height*0.13f,Screen.width,Screen.height/10),arrResetMsg,messageStyle);
+			GUI.Label (new Rect(0,Screen.height*0.13f,Screen.width,Screen.height/10),resetMsg,messageStyle);
 		}else 
 		if(isOutsideRoad)
 		{
 			GUI.Box (new Rect(0,Screen.height*0.14f,Screen.width,Screen.height/12),string.Empty);
-			GUI.Label (new Rect(0,Screen.height*0.13f,Screen.width,Screen.height/10),arrWarningMsg,messageStyle);
+			GUI.Label (new Rect(0,Screen.height*0.13f,Screen.width,Screen.height/10),warningMsg,messageStyle);
 		}
 		else if(isSetToDisplayInstruction1)
 		{
@@ -568,7 +568,7 @@ public class CarControleScript : MonoBehaviour
 			// The message is picked once per off-road spell, so it does not change on every GUI
 			// call.
 			if(!isOutsideRoad) 
-				arrWarningMsg = arrWarningMsgs[UnityEngine.Random.Range(0,arrWarningMsgs.Length)];
+				warningMsg = arrWarningMsgs[UnityEngine.Random.Range(0,arrWarningMsgs.Length)];
 			isOutsideRoad = true;
 		} 
 		else 
@@ -616,7 +616,7 @@ public class CarControleScript : MonoBehaviour
 		
 		Component[] renderersList = GetComponentsInChildren (typeof(Renderer));
 		isResettingPosition=true;
-		arrResetMsg = arrResetMsgs[UnityEngine.Random.Range(0,arrResetMsgs.Length)];
+		resetMsg = arrResetMsgs[UnityEngine.Random.Range(0,arrResetMsgs.Length)];
 		for(int i=0;i<10;i++)
 		{
 			foreach(Renderer rend in renderersList)

@@ -25,28 +25,28 @@ public class GameNormalizer : MonoBehaviour {
 		int playerAcceleration = PlayerPrefs.GetInt("acceleration");
 		int playerHandling = PlayerPrefs.GetInt("handling");
 		
-		CarControleScript playerDataGathering = (CarControleScript) player.GetComponent(typeof(CarControleScript));
+		CarControleScript playerCar = (CarControleScript) player.GetComponent(typeof(CarControleScript));
 		// Saved levels map linearly onto car stats, so the default levels give the base values:
 		// speed 3 gives 135, each level adds 6.43 (level 5 gives 147.86). Torque starts at 20 and
 		// adds 1.25 per acceleration level, steer starts at 15 and adds 1.67 per handling level.
-		playerDataGathering.topSpeed = 135 + ((playerSpeed - 3) * 6.43f);
-		playerDataGathering.maxTorque = 20 + ((playerAcceleration - 2) *(1.25f));
-		playerDataGathering.maxSteer = 15 + ((playerHandling - 1) * 1.67f);
+		playerCar.topSpeed = 135 + ((playerSpeed - 3) * 6.43f);
+		playerCar.maxTorque = 20 + ((playerAcceleration - 2) *(1.25f));
+		playerCar.maxSteer = 15 + ((playerHandling - 1) * 1.67f);
 		
 		foreach (GameObject opponent in opponents)
 		{
-			AICarScript opponentDataGathering = (AICarScript) opponent.GetComponent(typeof(AICarScript));
+			AICarScript opponentCar = (AICarScript) opponent.GetComponent(typeof(AICarScript));
 			
 			// Rivals are rolled after the player's stats are set, because their upper bounds come
 			// from them. Top speed can reach 15 above the player, torque 5 above, steer never
 			// above.
-			float topSpeed = Random.Range(90f, playerDataGathering.topSpeed + 15);
-			float maxTorque = Random.Range(20f, playerDataGathering.maxTorque + 5);
-			float maxSteer = Random.Range(15f, playerDataGathering.maxSteer);
+			float topSpeed = Random.Range(90f, playerCar.topSpeed + 15);
+			float maxTorque = Random.Range(20f, playerCar.maxTorque + 5);
+			float maxSteer = Random.Range(15f, playerCar.maxSteer);
 			
-			opponentDataGathering.topSpeed = topSpeed;
-			opponentDataGathering.maxTorque = maxTorque;
-			opponentDataGathering.maxSteer = maxSteer;
+			opponentCar.topSpeed = topSpeed;
+			opponentCar.maxTorque = maxTorque;
+			opponentCar.maxSteer = maxSteer;
 		}
 	}
 	

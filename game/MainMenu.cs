@@ -55,10 +55,10 @@ public class MainMenu : MonoBehaviour {
 		Social.localUser.Authenticate((bool success) => {
 			if (success){
 				Debug.Log("Authentication successful");
-				var username = "Username: " + Social.localUser.userName + 
+				var userInfo = "Username: " + Social.localUser.userName + 
 					"\nUser ID: " + Social.localUser.id +
 					"\nIsUnderage: " + Social.localUser.underage;
-				Debug.Log(username);
+				Debug.Log(userInfo);
 			}
 			else
 				Debug.Log("Authentication failed");

@@ -9,10 +9,10 @@ public class PostToFacebookDuringGameplay : MonoBehaviour
         // Posts only once per device: HasKey checks that the key exists, so any stored value
         // blocks it.
         if (FB.IsLoggedIn && !PlayerPrefs.HasKey("PostedToFB")) {
-            var y = new WWWForm();
-            y.AddField("message", "I'm having fun playing this game! Check out #AutoRickshawRash for Android, iOS and Facebook: https://www.facebook.com/appcenter/autorickshawrash");
-            y.AddField("link", "https://www.youtube.com/watch?v=AhPWv-vBQ6c");
-            FB.API("me/feed", HttpMethod.POST, null, y);
+            var form = new WWWForm();
+            form.AddField("message", "I'm having fun playing this game! Check out #AutoRickshawRash for Android, iOS and Facebook: https://www.facebook.com/appcenter/autorickshawrash");
+            form.AddField("link", "https://www.youtube.com/watch?v=AhPWv-vBQ6c");
+            FB.API("me/feed", HttpMethod.POST, null, form);
             // Written right after the request is sent, with no callback, so it marks the attempt,
             // not a confirmed post.
             PlayerPrefs.SetInt("PostedToFB", 1);
