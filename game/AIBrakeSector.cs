@@ -22,24 +22,24 @@ public class AIBrakeSector : MonoBehaviour {
 		// without AICarScript throws.
 		if(other.tag == "AI"){
 			//Get current speed of AI car
-			float carSpeed = ((AICarScript)((Transform)other.transform.root).GetComponent(typeof(AICarScript))).currentSpeed;
+			float carSpeed = ((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).currentSpeed;
 			
 			//If the speed is at least minCarSpeed, set inSector as true and break
 			if(carSpeed >= minCarSpeed){
-				((AICarScript)((Transform)other.transform.root).GetComponent(typeof(AICarScript))).inSector = true;	
-				((AICarScript)((Transform)other.transform.root).GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = maxBreakTorque;
-				((AICarScript)((Transform)other.transform.root).GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = maxBreakTorque;
+				((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).inSector = true;	
+				((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = maxBreakTorque;
+				((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = maxBreakTorque;
 			}
 				
 			//Otherwise, set inSector to false and let go of breaks
 			else{
-				((AICarScript)((Transform)other.transform.root).GetComponent(typeof(AICarScript))).inSector = false;
-				((AICarScript)((Transform)other.transform.root).GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = 0;
-				((AICarScript)((Transform)other.transform.root).GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = 0;
+				((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).inSector = false;
+				((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = 0;
+				((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = 0;
 			}
 
 			//In any case, set isBreaking attribute in AICarScript to true
-			((AICarScript)((Transform)other.transform.root).GetComponent(typeof(AICarScript))).isBreaking = true;
+			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).isBreaking = true;
 		}
 	}
 	
@@ -48,10 +48,10 @@ public class AIBrakeSector : MonoBehaviour {
 		// Runs when any one collider leaves; if others are still inside, the next stay step brakes
 		// again.
 		if(other.tag == "AI"){
-			((AICarScript)((Transform)other.transform.root).GetComponent(typeof(AICarScript))).inSector = false;
-			((AICarScript)((Transform)other.transform.root).GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = 0;
-			((AICarScript)((Transform)other.transform.root).GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = 0;
-			((AICarScript)((Transform)other.transform.root).GetComponent(typeof(AICarScript))).isBreaking = false;
+			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).inSector = false;
+			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = 0;
+			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = 0;
+			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).isBreaking = false;
 		}
 	}
 	

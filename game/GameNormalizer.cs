@@ -40,13 +40,9 @@ public class GameNormalizer : MonoBehaviour {
 			// Rivals are rolled after the player's stats are set, because their upper bounds come
 			// from them. Top speed can reach 15 above the player, torque 5 above, steer never
 			// above.
-			float topSpeed = Random.Range(90f, playerCar.topSpeed + 15);
-			float maxTorque = Random.Range(20f, playerCar.maxTorque + 5);
-			float maxSteer = Random.Range(15f, playerCar.maxSteer);
-			
-			opponentCar.topSpeed = topSpeed;
-			opponentCar.maxTorque = maxTorque;
-			opponentCar.maxSteer = maxSteer;
+			opponentCar.topSpeed = Random.Range(90f, playerCar.topSpeed + 15);
+			opponentCar.maxTorque = Random.Range(20f, playerCar.maxTorque + 5);
+			opponentCar.maxSteer = Random.Range(15f, playerCar.maxSteer);
 		}
 	}
 	

@@ -117,8 +117,7 @@ public class RaceStats : MonoBehaviour {
 				GUI.Label (new Rect (Screen.width*0.175f,Screen.height * 0.465f, Screen.width/2.75f, (Screen.width/2.75f)/3),"YOUR BONUS HAS BEEN ADDED! WHY NOT UPGRADE\nYOUR AUTO FROM THE MECHANIC SHOP?",bonusTextStyle);	
 			
 			GUI.DrawTexture (new Rect(Screen.width*0.545f,Screen.height *0.45f, Screen.width/2.75f, (Screen.width/2.75f)/3),shareBGTexture);
-			string link = null;
-			link = "http://link.example/race";
+			string link = "http://link.example/race";
 			
 			if (GUI.Button (new Rect (Screen.width * 0.685f, Screen.height * 0.475f, (Screen.height/6 * screenScale), (Screen.height/6 * screenScale)), "",twitterButtonStyle)) 
 			{
@@ -147,8 +146,7 @@ public class RaceStats : MonoBehaviour {
 				// results screen no matter how often Twitter is opened.
 				if(isBonusAwarded == false)
 				{
-					int coinsOld = 0;
-					coinsOld = PlayerPrefs.GetInt ("TotalCoins");
+					int coinsOld = PlayerPrefs.GetInt ("TotalCoins");
 					coinsOld += bonusCoinsValue;
 					PlayerPrefs.SetInt ("TotalCoins",coinsOld);
 					isBonusAwarded = true;
@@ -225,7 +223,7 @@ public class RaceStats : MonoBehaviour {
 			PlayerPrefs.SetInt("RacesWon",racesWon);
 			
 			if(GoogleGPGS.Instance().IsUserLoggedIn())		
-				GoogleGPGS.Instance ().SubmitScore("LEADERBOARD_RACES_WON_ID",(long)racesWon);
+				GoogleGPGS.Instance ().SubmitScore("LEADERBOARD_RACES_WON_ID",racesWon);
 			
 			if (Social.localUser.authenticated){
 				Social.ReportScore (racesWon,"grp.autorash.raceswon",(result) => {
@@ -309,7 +307,7 @@ public class RaceStats : MonoBehaviour {
 	public void SetCoins (int coinsVal)
 	{
 		if(GoogleGPGS.Instance().IsUserLoggedIn())		
-			GoogleGPGS.Instance ().SubmitScore("LEADERBOARD_COINS_EARNED_ID",(long)coinsVal);
+			GoogleGPGS.Instance ().SubmitScore("LEADERBOARD_COINS_EARNED_ID",coinsVal);
 		
 		if (Social.localUser.authenticated){
 			Social.ReportScore (coinsVal,"grp.autorash.coinsearned",(result) => {
