@@ -2,8 +2,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Post-race results screen. SetPosition and SetCoins are expected to be called after Start, since
-/// they only set fields and saved totals that OnGUI reads.
+/// Post-race results screen. TopBar sends SetPosition and SetCoins as it activates this screen, so
+/// they arrive before Start, which leaves what they set alone; OnGUI reads it.
 /// </summary>
 public class RaceStats : MonoBehaviour {
 	public Texture splashScreenTexture;
